@@ -48,7 +48,7 @@ public class menu_play_back : MonoBehaviour {
 		// On Android the back key closes the settings window, whichever button type this is.
 		if(Input.GetKeyUp(KeyCode.Escape) && Application.platform == RuntimePlatform.Android)
 		{
-			menubtns.is_child_window_show = false;
+			mainmenu.is_child_window_show = false;
 		    Setting_window.active = false;
 		}
 

@@ -1,0 +1,47 @@
+// Stand-in for UnityScript's runtime library (UnityScript.Lang) and Boo.Lang, which no registry serves:
+// only the members that the scripts in src/ call.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityScript.Lang
+{
+	/// <summary>UnityScript's growable array of objects.</summary>
+	public class Array : IEnumerable
+	{
+		readonly List<object> items = new List<object>();
+
+		public static implicit operator Array(System.Array source)
+		{
+			var array = new Array();
+			foreach (var item in source)
+				array.Add(item);
+			return array;
+		}
+
+		public int length => items.Count;
+
+		public object this[int index]
+		{
+			get => items[index];
+			set => items[index] = value;
+		}
+
+		public void Add(object item) => items.Add(item);
+
+		public IEnumerator GetEnumerator() => items.GetEnumerator();
+	}
+
+	public static class Extensions
+	{
+		public static int get_length(System.Array array) => array.Length;
+	}
+
+	public static class UnityRuntimeServices
+	{
+		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
+	}
+}
+
+namespace Boo.Lang
+{
+}
