@@ -36,8 +36,6 @@ public class GameTests
 
 	static string Flag(string side) => Get<GUITexture>("selectionmenu/" + side).texture.name;
 
-	static void Click(string button) => Host.Run("send " + button + " OnMouseUp");
-
 	void Race() => Run("send play OnMouseUp", "frame");
 
 	static bool[] FixedCams() => Get<CarCameras>("car").FixedCameras.Select(c => c.enabled).ToArray();
