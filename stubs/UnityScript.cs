@@ -20,11 +20,7 @@ namespace UnityScript.Lang
 
 		public int length => items.Count;
 
-		public object this[int index]
-		{
-			get => items[index];
-			set => items[index] = value;
-		}
+		public object this[int index] => items[index];
 
 		public void Add(object item) => items.Add(item);
 
