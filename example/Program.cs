@@ -145,7 +145,7 @@ public static class Host
 	}
 
 	/// <summary>Level 1: the car with its cameras and wrong-way warning, on a path of four waypoints that
-	/// loops back to the path group's own place, the start.</summary>
+	/// loops.</summary>
 	static void Race()
 	{
 		var car = Make("car");

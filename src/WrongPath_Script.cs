@@ -37,8 +37,8 @@ public class WrongPath_Script : MonoBehaviour
     }
 
     /// <summary>
-    /// GetComponentsInChildren also returns pathGroup's own transform, so index 0 is the group
-    /// itself, followed by its children.
+    /// GetComponentsInChildren also returns pathGroup's own transform, which is left out, so the
+    /// path holds only the waypoints under it.
     /// </summary>
     public virtual void  GetPath()
     {
@@ -52,7 +52,8 @@ public class WrongPath_Script : MonoBehaviour
             while (tempEnumerator.MoveNext())
             {
                 Transform i = ((Transform)tempEnumerator.Current);
-                this.path.Add(i);
+                if (i != this.pathGroup)
+                    this.path.Add(i);
             }
         }
     }

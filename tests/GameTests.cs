@@ -217,7 +217,7 @@ public class GameTests
 	{
 		Race();
 		Run("move car 0 0 50", "frame");
-		Assert.Equal(2, Get<WrongPath_Script>("car").currentPathObj);
+		Assert.Equal(1, Get<WrongPath_Script>("car").currentPathObj);
 		Assert.False(WrongPath_Script.wrongPath);
 		var output = Run("move car 300 0 0", "frame 10");
 		Assert.True(WrongPath_Script.wrongPath);
