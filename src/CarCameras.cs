@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Array = System.Array;
 
 [Serializable]
 public class CarCameras : MonoBehaviour
@@ -25,9 +23,9 @@ public class CarCameras : MonoBehaviour
 
 	public CarCameras()
 	{
-		viewDistance = (float) 10;
+		viewDistance = 10f;
 		viewHeight = 3.5f;
-		viewDamping = (float) 3;
+		viewDamping = 3f;
 		viewMinDistance = 3.8f;
 	}
 
@@ -40,26 +38,26 @@ public class CarCameras : MonoBehaviour
 	{
 		m_currentFixedCam = startupFixedCam;
 		// An index past the end falls back to -1, the normal view.
-		if (m_currentFixedCam >= Extensions.get_length((Array)FixedCameras))
+		if (m_currentFixedCam >= FixedCameras.Length)
 			m_currentFixedCam = -1;
 
 		// All start off; Update enables the current one when showFixedCams is set.
-		for (int i = 0; i < Extensions.get_length((Array)FixedCameras); i++)
+		for (int i = 0; i < FixedCameras.Length; i++)
 			FixedCameras[i].enabled = false;
 
-		if ((UnityEngine.Object)MirrorLeft)
+		if (MirrorLeft)
 			MirrorLeft.enabled = false;
 
-		if ((UnityEngine.Object)MirrorRight)
+		if (MirrorRight)
 			MirrorRight.enabled = false;
 
-		if ((UnityEngine.Object)MirrorRear)
+		if (MirrorRear)
 			MirrorRear.enabled = false;
 
-		if ((UnityEngine.Object)DriverFront)
+		if (DriverFront)
 		{
 			CamFreeView component = DriverFront.GetComponent(typeof(CamFreeView)) as CamFreeView;
-			if ((UnityEngine.Object)component)
+			if (component)
 				component.enabled = false;
 
 			m_DriverViewAngles = DriverFront.localEulerAngles;
@@ -69,21 +67,17 @@ public class CarCameras : MonoBehaviour
 	public virtual void Next()
 	{
 		// With no fixed cameras there is nothing to cycle.
-		if (Extensions.get_length((Array)FixedCameras) == 0)
+		if (FixedCameras.Length == 0)
 			return;
 
 		if (m_currentFixedCam >= 0)
 		{
-			Camera[] fixedCameras = FixedCameras;
-			int currentFixedCam;
-			int previousFixedCam = currentFixedCam = m_currentFixedCam;
-			this.m_currentFixedCam = currentFixedCam + 1;
 			// Switch the old camera off first so only one stays enabled.
-			fixedCameras[previousFixedCam].enabled = false;
+			FixedCameras[m_currentFixedCam++].enabled = false;
 
 			// Past the last camera the index returns to -1; with three cameras the cycle runs -1,
 			// 0, 1, 2, -1.
-			if (this.m_currentFixedCam < Extensions.get_length((Array)this.FixedCameras))
+			if (this.m_currentFixedCam < this.FixedCameras.Length)
 				this.FixedCameras[this.m_currentFixedCam].enabled = this.showFixedCams;
 			else
 				this.m_currentFixedCam = -1;

@@ -27,11 +27,6 @@ namespace UnityScript.Lang
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
 
-	public static class Extensions
-	{
-		public static int get_length(System.Array array) => array.Length;
-	}
-
 	public static class UnityRuntimeServices
 	{
 		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
