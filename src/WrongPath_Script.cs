@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityScript.Lang;
-using Boo.Lang;
 [System.Serializable]
 public class WrongPath_Script : MonoBehaviour
 {
@@ -43,18 +42,14 @@ public class WrongPath_Script : MonoBehaviour
     public virtual void  GetPath()
     {
         //Get all waypoints in path group and store into path array
-        Array tempPath = ((Array) (this.pathGroup.GetComponentsInChildren(typeof(Transform))));
+        Array tempPath = (Array)this.pathGroup.GetComponentsInChildren(typeof(Transform));
         this.path = new Array();
 
         //Start to put the waypoints into the path array
+        foreach (Transform i in tempPath)
         {
-            System.Collections.IEnumerator tempEnumerator = UnityRuntimeServices.GetEnumerator(tempPath);
-            while (tempEnumerator.MoveNext())
-            {
-                Transform i = ((Transform)tempEnumerator.Current);
-                if (i != this.pathGroup)
-                    this.path.Add(i);
-            }
+            if (i != this.pathGroup)
+                this.path.Add(i);
         }
     }
     //Draw the label of wrong path of the car
@@ -87,10 +82,10 @@ public class WrongPath_Script : MonoBehaviour
     public virtual void GetSteer()
     {
         //Currrent object waypoint
-        Transform waypoints = ((Transform)this.path[this.currentPathObj]);
+        Transform waypoint = (Transform)this.path[this.currentPathObj];
 
         //NextPoint as sphere that to used to detect steer
-        Vector3 nextPoint = this.transform.InverseTransformPoint(new Vector3(waypoints.position.x, waypoints.position.y, waypoints.position.z));
+        Vector3 nextPoint = this.transform.InverseTransformPoint(waypoint.position);
         Debug.Log(nextPoint.magnitude);
         //Advance to next path that represent as object
         if (!(nextPoint.magnitude > 20))
@@ -99,7 +94,7 @@ public class WrongPath_Script : MonoBehaviour
             //increment to the next path object
             this.previousPathObj = this.currentPathObj;
             // Distance is in the car's local space, so the car's scale shifts the 20 and 100
-            // thresholds. At most one waypoint is passed per frame, and waypoints still holds the
+            // thresholds. At most one waypoint is passed per frame, and waypoint still holds the
             // old one for the rest of this call. Between 20 and 100 units the car neither advances
             // nor gets a warning.
             this.currentPathObj++;
@@ -112,7 +107,7 @@ public class WrongPath_Script : MonoBehaviour
         //Get the forward direction of the car by transform forward from local to world space
         Vector3 heading = this.transform.TransformDirection(Vector3.forward);
         //Find the next forward point of the waypoint by subtract with transform position
-        Vector3 toVector = waypoints.position - this.transform.position;
+        Vector3 toVector = waypoint.position - this.transform.position;
 
         //The distance of the forward point cannot greater then 100 meter 
         //if the car make mistake and always toggle wrongPath value

@@ -1,4 +1,4 @@
-// Stand-in for UnityScript's runtime library (UnityScript.Lang) and Boo.Lang, which no registry serves:
+// Stand-in for UnityScript's runtime library (UnityScript.Lang), which no registry serves:
 // only the members that the scripts in src/ call.
 using System.Collections;
 using System.Collections.Generic;
@@ -26,13 +26,4 @@ namespace UnityScript.Lang
 
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
-	}
-}
-
-namespace Boo.Lang
-{
 }
